@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class SuperAttackAbility : ActiveAbility {
+	public PlayerTriggerCollider triggerCollider;
+	AttackAbility attackAbility;
+	Endurance endurance;
+	public float enduranceCost = 25f;
+	public float baseAttackValue = 25f;
+	public float addAttackValue = 10f;
+
+	public override void AbilityStart() {
+		base.AbilityStart();
+		attackAbility = GetAbility<AttackAbility>();
+		endurance = GetAbility<Endurance>();
+	}
+
+	protected override void Update() {
+		base.Update();
+		// Availability is checked every frame, so the button follows the attack ability's state.
+		if (attackAbility.active) { // Если способность атаки активна,
+			AddActivator(this); // Делаем кнопку доступной.
+		} else {
+			RemoveActivator(this); // Иначе если выключена, делаем нефачей способность.
+		}
+	}
+
+	public override void Act() {
+		base.Act();
+
+		// Below the cost nothing happens: no stamina is spent and no cooldown starts.
+		if (endurance.Value >= enduranceCost) { // Если есть выносливость,
+			endurance.Value -= enduranceCost; // Забираем выносливость
+			buttonCoolDown.SetTimer(10f);
+			animal.animator.SetTrigger("specialAttack"); // Запускаем анимацию суператаки.
+			// И теперь атакуем все, что в данный момент в trigger'е.
+			foreach (GameObject angalGameObject in triggerCollider.collidedObjects) {
+				// Objects destroyed while inside the trigger stay in the list and compare equal to
+				// null.
+				if (angalGameObject == null) {
+					continue;
+				}
+				Animal angal = angalGameObject.GetComponent<Animal>();
+				if (angal != null && angal.side != animal.side) { // Атакуем только тех, кто нам не союзники.
+					Health angalHealth = angal.GetAbility<Health>();
+					if (angalHealth != null) {
+						// At level 2 the damage is 25 + 2 * 10 = 45.
+						angalHealth.ApplyDamage(baseAttackValue + level * addAttackValue, true);
+						if (playerAbility) {
+							// The reward is decided by health after the hit. Peaceful animals pay
+							// 25, predators 50, and bosses 100 with progress toward both the
+							// predator and boss missions.
+							if (angalHealth.Value <= 0) {
+								if (angal.GetAbility<AgressiveAbility>() == null) {
+									LANRIDOR.GameManager.Instance.AddMoney(25);
+									Mission.Progress(TaskType.KillPeacefulAnimal, 1);
+								} else {
+									if (angal.GetAbility<BossAbility>() != null) {
+										LANRIDOR.GameManager.Instance.AddMoney(100);
+										Mission.Progress(TaskType.KillPredator, 1);
+										Mission.Progress(TaskType.KillBoss, 1);
+									} else {
+										LANRIDOR.GameManager.Instance.AddMoney(50);
+										Mission.Progress(TaskType.KillPredator, 1);
+									}
+								}
+							}
+							attackAbility.ShowEnemyHealth(angalHealth.Value / angalHealth.maxValue);
+						}
+					}
+				}
+			}
+		}
+	}
+}
