@@ -94,10 +94,10 @@ public class GrabAbility : ActiveAbility {
 			foodInMouth.SetTrigger(false);
 			foodInMouth.transform.parent = null;
 			if (attackAbility) {
-				attackAbility.RemoveDeactivator(foodInMouth);
+				attackAbility.RemoveDeactivator(this);
 			}
 			if (chargeAttackAbility) {
-				chargeAttackAbility.RemoveDeactivator(foodInMouth);
+				chargeAttackAbility.RemoveDeactivator(this);
 			}
 			Rigidbody rigidbody = foodInMouth.GetComponent<Rigidbody>();
 			if (rigidbody != null) {

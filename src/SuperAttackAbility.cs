@@ -44,12 +44,12 @@ public class SuperAttackAbility : ActiveAbility {
 					Health angalHealth = angal.GetAbility<Health>();
 					if (angalHealth != null) {
 						// At level 2 the damage is 25 + 2 * 10 = 45.
-						angalHealth.ApplyDamage(baseAttackValue + level * addAttackValue, true);
+						bool killed = angalHealth.ApplyDamage(baseAttackValue + level * addAttackValue, true);
 						if (playerAbility) {
-							// The reward is decided by health after the hit. Peaceful animals pay
+							// Only the killing hit pays, not a hit on a corpse. Peaceful animals pay
 							// 25, predators 50, and bosses 100 with progress toward both the
 							// predator and boss missions.
-							if (angalHealth.Value <= 0) {
+							if (killed) {
 								if (angal.GetAbility<AgressiveAbility>() == null) {
 									LANRIDOR.GameManager.Instance.AddMoney(25);
 									Mission.Progress(TaskType.KillPeacefulAnimal, 1);

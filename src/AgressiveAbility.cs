@@ -1,0 +1,2 @@
+public class AgressiveAbility : Ability {
+}

@@ -1,0 +1,2 @@
+public class ChargeAttackAbility : ActiveAbility {
+}

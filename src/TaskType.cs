@@ -1,0 +1,6 @@
+public enum TaskType {
+	KillPeacefulAnimal,
+	KillPredator,
+	KillBoss,
+	FeedChild
+}
