@@ -33,6 +33,7 @@ public class JobTests {
 		try {
 			s = new Scene();
 		} finally {
+			Directory.Delete(LANRIDORCloud.folder, true);
 			LANRIDORCloud.folder = folder;
 		}
 		Assert.Equal(new[] { 7, 8 }, s.items[0].levelsPrices);
