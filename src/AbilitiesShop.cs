@@ -122,6 +122,8 @@ public class AbilitiesShop : ShopPanel {
 				b.bought = PlayerPrefs.GetInt(AbilityName(b.ability, selectedSkin) + "_bought") == 0 ? false : true;
 				if (!b.bought) {
 					b.ability.AddDeactivator(this);
+				} else {
+					b.ability.RemoveDeactivator(this);
 				}
 			}
 		}

@@ -148,10 +148,10 @@ public class GrabAbility : ActiveAbility {
 					}
 				}
 			}
-			if (makeChildAbility != null && hasActiveChild) {
+			if (playerAbility && makeChildAbility != null && hasActiveChild) {
 				buttonImage.sprite = feedSprite;
 			}
-			else {
+			else if (playerAbility) {
 				buttonImage.sprite = releaseSprite;
 			}
 		}

@@ -3,16 +3,7 @@ using UnityEngine;
 
 namespace LANRIDOR {
 	public class LANRIDORFlurry : MonoBehaviour {
-		static LANRIDORFlurry instance;
-
-		public static LANRIDORFlurry Instance {
-			get {
-				if (instance == null) {
-					instance = FindObjectOfType<LANRIDORFlurry>();
-				}
-				return instance;
-			}
-		}
+		public static LANRIDORFlurry Instance => FindObjectOfType<LANRIDORFlurry>();
 
 		public void pSetEventNameKeyVal(string eventName, string key, string value) {
 			Debug.Log("analytics: " + eventName + " " + key + "=" + value);

@@ -40,7 +40,6 @@ namespace UnityEngine {
 	[Flags]
 	public enum RigidbodyConstraints {
 		FreezePositionX = 2,
-		FreezePositionY = 4,
 		FreezePositionZ = 8,
 		FreezeRotation = 112
 	}
@@ -57,18 +56,12 @@ namespace UnityEngine {
 	public class Animator : Component {
 		Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 
-		public void SetBool(string name, bool value) {
-			parameters[name] = value;
-		}
+		public void SetBool(string name, bool value) => parameters[name] = value;
 
-		public bool GetBool(string name) {
-			return parameters.TryGetValue(name, out bool value) && value;
-		}
+		public bool GetBool(string name) => parameters.TryGetValue(name, out bool value) && value;
 
 		// No state machine consumes triggers here: a set trigger stays set.
-		public void SetTrigger(string name) {
-			SetBool(name, true);
-		}
+		public void SetTrigger(string name) => SetBool(name, true);
 	}
 
 	public class AudioClip : Object {

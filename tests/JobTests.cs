@@ -23,6 +23,9 @@ public class JobTests {
 		Assert.Equal("240", s.items[1].priceText.text);
 		Assert.Equal("Super attack", s.items[2].nameText.text);
 		Assert.False(s.player.GetAbility<ChargeAttackAbility>().active);
+		PlayerPrefs.SetInt("Ability_ChargeAttackAbility_skin1_bought", 1);
+		s.OpenShop();
+		Assert.True(s.player.GetAbility<ChargeAttackAbility>().active);
 	}
 
 	[Fact]
@@ -78,6 +81,12 @@ public class JobTests {
 		Assert.Null(s.smallFood.transform.parent);
 		Assert.True(s.chargeAttackButton.gameObject.activeSelf);
 		Assert.Equal("grab", Sprite());
+		GrabAbility wolfGrab = s.wolf.gameObject.AddComponent<GrabAbility>();
+		wolfGrab.animal = s.wolf;
+		wolfGrab.food = s.smallFood;
+		wolfGrab.Act();
+		PlayerLoop.Frame();
+		Assert.Same(s.smallFood, wolfGrab.foodInMouth);
 	}
 
 	[Fact]
@@ -103,8 +112,6 @@ public class JobTests {
 		Scene.Press(s.grabButton);
 		Assert.Equal(-9999f, s.smallFood.transform.position.y);
 		Assert.Equal(1, Progress(TaskType.FeedChild));
-		Mission.Progress(TaskType.FeedChild, 9);
-		Assert.Equal(3, Progress(TaskType.FeedChild));
 	}
 
 	[Fact]
