@@ -84,8 +84,7 @@ public class AbilitiesShop : ShopPanel {
 		}
 		// The key is per type and skin, for example "Ability_Health_skin2" with "_level" or
 		// "_bought" appended.
-		string abilityName = "Ability_" + ability.GetType().FullName + "_skin" + skin;
-		return abilityName;
+		return "Ability_" + ability.GetType().FullName + "_skin" + skin;
 	}
 
 	void LoadPlayerPrefs() {
@@ -119,7 +118,7 @@ public class AbilitiesShop : ShopPanel {
 				Debug.Log("-- " + b.abilityTypeName);
 				// A missing key reads as 0, so an ability is not bought until saved otherwise.
 				// Unbought abilities are blocked by the shop.
-				b.bought = PlayerPrefs.GetInt(AbilityName(b.ability, selectedSkin) + "_bought") == 0 ? false : true;
+				b.bought = PlayerPrefs.GetInt(AbilityName(b.ability, selectedSkin) + "_bought") != 0;
 				if (!b.bought) {
 					b.ability.AddDeactivator(this);
 				} else {
@@ -145,9 +144,8 @@ public class AbilitiesShop : ShopPanel {
 		// The cap is the skin's maxValue or the number of prices. The price is indexed by the
 		// current level, so levelsPrices needs an entry for every level below the cap.
 		if (ability.level < (baseUpgrade ? skin.maxValue : u.levelsPrices.Length)) {
-			int level = ability.level;
 			// A failed purchase changes nothing, but the screen is still refreshed.
-			if (GameManager.Instance.Buy(u.levelsPrices[level])) {
+			if (GameManager.Instance.Buy(u.levelsPrices[ability.level])) {
 				GBNHZshow.Instance.Show("upgrade");
 				ability.level++;
 				ability.UpdateLevel();
@@ -156,7 +154,7 @@ public class AbilitiesShop : ShopPanel {
 					s.UpdateToMaxValue();
 				}
 				if (LANRIDORFlurry.Instance) {
-					LANRIDORFlurry.Instance.pSetEventNameKeyVal("Upgrade", (ability).name, ability.level.ToString());
+					LANRIDORFlurry.Instance.pSetEventNameKeyVal("Upgrade", ability.name, ability.level.ToString());
 				}
 				SavePlayerPrefs();
 			}
