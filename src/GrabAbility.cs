@@ -7,9 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class GrabAbility : ActiveAbility {
 
-	[HeaderAttribute("Grab")]
-	public
-	PlayerTriggerCollider triggerCollider;
+	[Header("Grab")]
+	public PlayerTriggerCollider triggerCollider;
 	[ColorBackground(ColorBackground.ColorType.ModelDependent)]
 	public Transform mouth;
 
