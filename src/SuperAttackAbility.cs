@@ -33,28 +33,28 @@ public class SuperAttackAbility : ActiveAbility {
 			buttonCoolDown.SetTimer(10f);
 			animal.animator.SetTrigger("specialAttack"); // Запускаем анимацию суператаки.
 			// И теперь атакуем все, что в данный момент в trigger'е.
-			foreach (GameObject angalGameObject in triggerCollider.collidedObjects) {
+			foreach (GameObject targetGameObject in triggerCollider.collidedObjects) {
 				// Objects destroyed while inside the trigger stay in the list and compare equal to
 				// null.
-				if (angalGameObject == null) {
+				if (targetGameObject == null) {
 					continue;
 				}
-				Animal angal = angalGameObject.GetComponent<Animal>();
-				if (angal != null && angal.side != animal.side) { // Атакуем только тех, кто нам не союзники.
-					Health angalHealth = angal.GetAbility<Health>();
-					if (angalHealth != null) {
+				Animal target = targetGameObject.GetComponent<Animal>();
+				if (target != null && target.side != animal.side) { // Атакуем только тех, кто нам не союзники.
+					Health targetHealth = target.GetAbility<Health>();
+					if (targetHealth != null) {
 						// At level 2 the damage is 25 + 2 * 10 = 45.
-						bool killed = angalHealth.ApplyDamage(baseAttackValue + level * addAttackValue, true);
+						bool killed = targetHealth.ApplyDamage(baseAttackValue + level * addAttackValue, true);
 						if (playerAbility) {
 							// Only the killing hit pays, not a hit on a corpse. Peaceful animals pay
 							// 25, predators 50, and bosses 100 with progress toward both the
 							// predator and boss missions.
 							if (killed) {
-								if (angal.GetAbility<AgressiveAbility>() == null) {
+								if (target.GetAbility<AgressiveAbility>() == null) {
 									LANRIDOR.GameManager.Instance.AddMoney(25);
 									Mission.Progress(TaskType.KillPeacefulAnimal, 1);
 								} else {
-									if (angal.GetAbility<BossAbility>() != null) {
+									if (target.GetAbility<BossAbility>() != null) {
 										LANRIDOR.GameManager.Instance.AddMoney(100);
 										Mission.Progress(TaskType.KillPredator, 1);
 										Mission.Progress(TaskType.KillBoss, 1);
@@ -64,7 +64,7 @@ public class SuperAttackAbility : ActiveAbility {
 									}
 								}
 							}
-							attackAbility.ShowEnemyHealth(angalHealth.Value / angalHealth.maxValue);
+							attackAbility.ShowEnemyHealth(targetHealth.Value / targetHealth.maxValue);
 						}
 					}
 				}
