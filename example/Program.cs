@@ -1,4 +1,4 @@
-// The start: loads the scene, then plays each job from the player's side and prints what came back.
+// The start: loads the scene, then plays each script from the player's side and prints what came back.
 using System.Linq;
 using LANRIDOR;
 using UnityEngine;

@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	Scene s = new Scene();
 
 	int Progress(TaskType task) => Object.FindObjectsOfType<Mission>().First(m => m.taskType == task).progress;
