@@ -147,11 +147,13 @@ public class GrabAbility : ActiveAbility {
 					}
 				}
 			}
-			if (playerAbility && makeChildAbility != null && hasActiveChild) {
-				buttonImage.sprite = feedSprite;
-			}
-			else if (playerAbility) {
-				buttonImage.sprite = releaseSprite;
+			if (playerAbility) {
+				if (makeChildAbility != null && hasActiveChild) {
+					buttonImage.sprite = feedSprite;
+				}
+				else {
+					buttonImage.sprite = releaseSprite;
+				}
 			}
 		}
 	}
